@@ -15,6 +15,7 @@ namespace PicassoAddIn
         private const string ALBUMTITLE = "AlbumTitle";
         private const int WM_APPCOMMAND = 0x0319;
         private const int APPCOMMAND_MEDIA_STOP = 13;
+        private const string EHOMEWINDOWCLASS = "eHome Render Window";
 
         private AddInForm _rcAddIn;
         private AddInHost _host;
@@ -88,6 +89,9 @@ namespace PicassoAddIn
 
         public void StopMediaPlaying()
         {
+            // WM_APPCOMMAND carries its command in the high word of lParam.
+            IntPtr mceWindow = FindWindow(EHOMEWINDOWCLASS, null);
+            SendMessage(mceWindow, WM_APPCOMMAND, IntPtr.Zero, (IntPtr)(APPCOMMAND_MEDIA_STOP << 16));
         }
     }
 }

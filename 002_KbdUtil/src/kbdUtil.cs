@@ -283,12 +283,11 @@ namespace KbdUtil
         {
             string rSetting = string.Empty;
             
-            // The App Paths Path value is a folder, and the executable name is appended directly,
-            // so it forms a full path only when Path ends with a separator. Without the
-            // registration, the download page opens instead.
+            // The App Paths Path value is a folder, with or without a trailing separator. Without
+            // the registration, the download page opens instead.
             if (ReadRegistryStringValue(APPPATH_REG_KEY + MSNMSGR_EXE_NAME, MSNMSGR_PATH_REG, out rSetting))
             {
-                    LaunchApp( rSetting + MSNMSGR_EXE_NAME, rSetting, string.Empty, false);
+                    LaunchApp( Path.Combine(rSetting, MSNMSGR_EXE_NAME), rSetting, string.Empty, false);
             }
             else
             {
