@@ -35,7 +35,7 @@ namespace KbdUtil
             rStatus = true;
             // Switches match in any case, so "/lang" equals "/LANG". An unrecognized switch sets
             // UNKNOWN and returns false.
-            switch (_cmdParams[0].ToUpper())
+            switch (_cmdParams[0].ToUpperInvariant())
             {
                 case "/LANG":
                     _paramType = ParamsTypeCode.LANG;

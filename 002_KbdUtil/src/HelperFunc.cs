@@ -103,8 +103,10 @@ namespace KbdUtil
             string regValue = string.Empty;
             try
             {
-                RegistryKey pRegKey = Registry.LocalMachine.OpenSubKey(registryKey);
-                regValue = (string) pRegKey.GetValue(registryValueName);
+                using (RegistryKey pRegKey = Registry.LocalMachine.OpenSubKey(registryKey))
+                {
+                    regValue = (string) pRegKey.GetValue(registryValueName);
+                }
             }
             catch (System.Exception)
             {

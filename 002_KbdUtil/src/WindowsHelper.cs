@@ -81,9 +81,10 @@ namespace KbdUtil
             }
             else if( wndPlacement.showCmd == (long)WindowShowStyle.ShowNormal )
             {
+                screenRect = System.Windows.Forms. Screen.PrimaryScreen.WorkingArea;
                 if(wndPlacement.normalPosition.Left == 0
                     && wndPlacement.normalPosition.Top ==0
-                    && wndPlacement.normalPosition.Right == 0)
+                    && wndPlacement.normalPosition.Right == screenRect.Right)
                 {
                             return true;
 

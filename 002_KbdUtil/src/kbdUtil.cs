@@ -68,9 +68,9 @@ namespace KbdUtil
             internal _PROCESSOR_INFO_UNION uProcessorInfo;
             //Anon union ends;
             public uint dwPageSize;
-            public uint lpMinimumApplicationAddress;
-            public uint lpMaximumApplicationAddress;
-            public uint dwActiveProcessorMask;
+            public IntPtr lpMinimumApplicationAddress;
+            public IntPtr lpMaximumApplicationAddress;
+            public UIntPtr dwActiveProcessorMask;
             public uint dwNumberOfProcessors;
             public uint dwProcessorType;
             public uint dwAllocationGranularity;
@@ -345,6 +345,7 @@ namespace KbdUtil
                 procSpawn.Close();
                 return false;
             }
+            procSpawn.Close();
             return true;
         }
 
@@ -365,7 +366,10 @@ namespace KbdUtil
                     return false;
                 }
 
-                pRegKey.SetValue(valueName, value);
+                using (pRegKey)
+                {
+                    pRegKey.SetValue(valueName, value);
+                }
             }
 
             catch (System.Exception)
@@ -399,7 +403,10 @@ namespace KbdUtil
                     return rStatus;
                 }
 
-                value = (string)pRegKey.GetValue(valueName);
+                using (pRegKey)
+                {
+                    value = (string)pRegKey.GetValue(valueName);
+                }
                 rStatus = true;
             }
 
