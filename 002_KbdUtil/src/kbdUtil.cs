@@ -112,9 +112,9 @@ namespace KbdUtil
         private string[] _ehome = {"Windows", @"\ehome", @"ehshell.exe"};
         private string[] _etray = {"Windows", @"\ehome", "ehtray.exe"};
 
-        private const string EHTRAYWINDOWNAME = "eHome Render Window";
+        private const string EHOMEWINDOWCLASS = "eHome Render Window";
         private const string EHTRAYWINDOWCLASS = "Media Center Tray Applet";
-        private const string MCEMESSEBGERCMD = "/IM";
+        private const string MCEMESSENGERCMD = "/IM";
         private const string SEPARATOR = "/";
         private const string PROGRAMFILES = "Program Files";
         private const string WINDOWS = "Windows";
@@ -297,8 +297,8 @@ namespace KbdUtil
         public void ShowMCE(WindowShowStyle nCmdShow)
         {
 
-            IntPtr mceMsgBgrWindow = _winHelper.FindAWindow(EHTRAYWINDOWNAME);
-            _winHelper.ShowAWindow(mceMsgBgrWindow, nCmdShow);
+            IntPtr mceWindow = _winHelper.FindAWindow(EHOMEWINDOWCLASS);
+            _winHelper.ShowAWindow(mceWindow, nCmdShow);
 
         }
 
@@ -306,12 +306,12 @@ namespace KbdUtil
         public  void LaunchMCE()
         {
             string rSetting = string.Empty;
-            IntPtr mceMsgBgrWindow = _winHelper.FindAWindow(EHTRAYWINDOWNAME);
+            IntPtr trayWindow = _winHelper.FindAWindow(EHOMEWINDOWCLASS);
 
-            mceMsgBgrWindow = _winHelper.FindAWindow(EHTRAYWINDOWCLASS);
+            trayWindow = _winHelper.FindAWindow(EHTRAYWINDOWCLASS);
             // Sends the registered "Media Center Navigate To Page" message to the tray applet
             // window with wParam 0 and lParam 1.
-            _winHelper.SendMessages(mceMsgBgrWindow, EHTRAYNAVIGATEEHSHELL, 0, 1);
+            _winHelper.SendMessages(trayWindow, EHTRAYNAVIGATEEHSHELL, 0, 1);
 
         }
 
