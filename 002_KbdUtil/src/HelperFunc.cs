@@ -46,10 +46,9 @@ namespace KbdUtil
             
             try
             {
-                UInt16 key = GetSystemDefaultLangID();
+                GetSystemDefaultLangID();
                 
                 CultureInfo Ci = Thread.CurrentThread.CurrentCulture;       
-                int wCountry = Ci.CompareInfo.LCID;
 
                 LangCountry = Ci.IetfLanguageTag;
                 Ci.ClearCachedData();
@@ -71,20 +70,18 @@ namespace KbdUtil
         /// </summary>
         public bool ReformatRFC(string langCountry)
         {
-            string LangCountryName = langCountry;
-            int Pos = LangCountryName.IndexOf(DASH_SEP);
+            int Pos = langCountry.IndexOf(DASH_SEP);
 
             if (Pos < 0 || Pos != 2)       // not a RFC 3066 [lc-cc] format string, which MUST be 5 characters in length.
                 return false;
 
             try
             {
-                this.Lang = LangCountryName.Substring(0, Pos);
-                LangCountry = LangCountryName.Substring(0, Pos) + UNDERLINE_SEP + LangCountryName.Substring(Pos + 1);
+                this.Lang = langCountry.Substring(0, Pos);
+                LangCountry = langCountry.Substring(0, Pos) + UNDERLINE_SEP + langCountry.Substring(Pos + 1);
             }
             catch (System.Exception)
             {
-                LangCountryName = string.Empty;
                 return false;
             }
 

@@ -34,8 +34,7 @@ namespace KbdUtil
 	#endregion
         public IntPtr FindAWindow(string className)
         {
-            IntPtr window = FindWindow( className, null);
-            return window;
+            return FindWindow( className, null);
         }
 
         /// <summary>

@@ -270,9 +270,8 @@ namespace KbdUtil
         public void LaunchRecordAppIn64()
         {
             string appName = string.Empty;
-            bool rStatus;
 
-            rStatus = ReadRegistryStringValue(MSAPPWOW64_PATH_KEY + SONIC_APP_NAME, string.Empty, out appName);
+            ReadRegistryStringValue(MSAPPWOW64_PATH_KEY + SONIC_APP_NAME, string.Empty, out appName);
             if (appName != string.Empty)
             {
                 LaunchApp(appName, string.Empty, string.Empty, false);
@@ -305,10 +304,7 @@ namespace KbdUtil
 
         public  void LaunchMCE()
         {
-            string rSetting = string.Empty;
-            IntPtr trayWindow = _winHelper.FindAWindow(EHOMEWINDOWCLASS);
-
-            trayWindow = _winHelper.FindAWindow(EHTRAYWINDOWCLASS);
+            IntPtr trayWindow = _winHelper.FindAWindow(EHTRAYWINDOWCLASS);
             // Sends the registered "Media Center Navigate To Page" message to the tray applet
             // window with wParam 0 and lParam 1.
             _winHelper.SendMessages(trayWindow, EHTRAYNAVIGATEEHSHELL, 0, 1);
@@ -702,10 +698,9 @@ namespace KbdUtil
         [STAThread]
         static int Main(string[] cmdLine) 
         {
-            int retValue = 0;
             KbdUtil kbdUtil = new KbdUtil(cmdLine);
             kbdUtil.ParseCmdParam();
-            return retValue;
+            return 0;
         }
 	}
 }
